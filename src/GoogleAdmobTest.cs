@@ -1,0 +1,27 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+using SecPlayerPrefs;
+
+public class GoogleAdmobTest : MonoBehaviour
+{
+    private BannerView bannerView;
+	// Use this for initialization
+	void Start ()
+	{
+			// Ads are off once "nA" holds a nonzero value; unset counts as 0, so the banner shows
+			// by default.
+			if (SecurePlayerPrefs.GetInt ("nA", 0) == 0) {
+						RequestBanner ();
+				}
+	}
+	
+    private void RequestBanner()
+    {
+        string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/NNNNNNNNNN";
+		 
+        BannerView banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+        AdRequest request = new AdRequest.Builder().Build();
+        banner.LoadAd(request);
+        banner.Show();
+    }
+}

@@ -1,0 +1,8 @@
+namespace GoogleMobileAds.Api
+{
+    // Native ad type.
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}  // namespace GoogleMobileAds.Api
