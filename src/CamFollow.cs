@@ -94,13 +94,13 @@ public class CamFollow : MonoBehaviour
             cam3.GetComponent<Antialiasing>().enabled = false;
         }
 
-        if (SecurePlayerPrefs.GetInt("bloom", 0) == 1)
+        if (PlayerPrefs.GetInt("bloom", 0) == 1)
         {
             cam1.GetComponent<BloomOptimized>().enabled = true;
             cam2.GetComponent<BloomOptimized>().enabled = true;
             cam3.GetComponent<BloomOptimized>().enabled = true;
         }
-        if (SecurePlayerPrefs.GetInt("bloom", 0) == 0)
+        if (PlayerPrefs.GetInt("bloom", 0) == 0)
         {
             cam1.GetComponent<BloomOptimized>().enabled = false;
             cam2.GetComponent<BloomOptimized>().enabled = false;

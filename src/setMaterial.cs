@@ -32,7 +32,7 @@ public class setMaterial : MonoBehaviour {
     }
 
     // reapply the material when the saved one differs from the current one
-    void onGUI () {
+    void OnGUI () {
         // The default here is the dropdown value. With nothing saved, a dropdown index other than
         // currMat also triggers setMat, which then loads index 0.
         if (SecurePlayerPrefs.GetInt("Vmat" + vehicle, dd.value) != currMat)
@@ -83,7 +83,7 @@ public class setMaterial : MonoBehaviour {
     void setMat()
     {
         // With no saved value this falls back to 0, material a. currMat remembers the applied
-        // index for the comparison in onGUI.
+        // index for the comparison in OnGUI.
         currMat = SecurePlayerPrefs.GetInt("Vmat" + vehicle, 0);
 
         switch (currMat)
