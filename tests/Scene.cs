@@ -28,7 +28,8 @@ public abstract class Scene
 	protected static MainScript main()
 	{
 		GameObject g = obj("mainObject");
-		g.AddComponent<menuHandler>();
+		menuHandler menu = g.AddComponent<menuHandler>();
+		(menu.m00, menu.m0, menu.m1, menu.m2, menu.m3, menu.main) = (obj("m00"), obj("m0"), obj("m1"), obj("m2"), obj("m3"), obj("main"));
 		return g.AddComponent<MainScript>();
 	}
 }
