@@ -99,12 +99,12 @@ public class Race : Scene
 	}
 
 	/// <summary>Something that a car picks up or throws: hidden, sounding and sparkling on Destroy.</summary>
-	static GameObject dropped(GameObject g, string tag)
+	protected static GameObject dropped(GameObject g, string tag)
 	{
 		g.tag = tag;
 		g.transform.position = new Vector3(100, 50, 0);
 		g.AddComponent<MeshRenderer>();
-		g.AddComponent<Collider2D>();
+		g.AddComponent<CircleCollider2D>();
 		g.AddComponent<AudioSource>();
 		add<ParticleSystem>("sparks", g.transform);
 		add<ParticleSystem>("smoke", g.transform);

@@ -30,4 +30,116 @@ public class RaceTests : Race
 		Engine.Run(2);
 		Assert.False(follow.allLights.activeSelf);
 	}
+
+	[Fact]
+	public void ArrowsAndButtonsDriveJumpAndTiltTheCar()
+	{
+		go(car);
+		Input.Press(KeyCode.RightArrow);
+		Engine.Run(0.1f);
+		Assert.True(car.wheelF.useMotor && car.wheelR.useMotor);
+		Assert.True(car.wheelF.motor.motorSpeed < 0);
+		Assert.Equal(car.wheelF.motor.motorSpeed, car.wheelR.motor.motorSpeed);
+		Input.Release(KeyCode.RightArrow);
+		Engine.Run(0.1f);
+		Assert.False(car.wheelF.useMotor || car.wheelR.useMotor);
+		Input.Press(KeyCode.LeftArrow);
+		Engine.Run(0.1f);
+		Assert.True(car.wheelR.motor.motorSpeed > 0);
+		Input.Release(KeyCode.LeftArrow);
+		Engine.Frame();
+		car.GiveGas();
+		Engine.Run(0.1f);
+		Assert.True(car.wheelF.useMotor && car.wheelF.motor.motorSpeed < 0);
+		car.ReleaseGas();
+		Engine.Run(0.1f);
+		Assert.False(car.wheelF.useMotor);
+		car.GiveBackwards();
+		Engine.Run(0.1f);
+		Assert.True(car.wheelF.motor.motorSpeed > 0);
+		car.ReleaseGas();
+
+		Rigidbody2D rb = car.GetComponent<Rigidbody2D>();
+		Input.Press(KeyCode.UpArrow);
+		Engine.Frame();
+		Assert.True(rb.velocity.y > 0);
+		Assert.True(car.jump.plays > 0);
+		car.fw.GetComponent<Collider2D>().touching = car.bw.GetComponent<Collider2D>().touching = 0;
+		rb.velocity = Vector2.zero;
+		Input.Release(KeyCode.UpArrow);
+		Engine.Frame();
+		Input.Press(KeyCode.UpArrow);
+		Engine.Frame();
+		Assert.Equal(0, rb.velocity.y);
+
+		Input.Press(KeyCode.RightArrow);
+		Engine.Run(0.5f);
+		Assert.InRange(car.transform.eulerAngles.z, 180, 359);
+		Assert.Equal("", d360.text);
+		Engine.Run(2);
+		Input.Release(KeyCode.RightArrow);
+		Assert.Equal("360 Degrees!!", d360.text);
+		Assert.Contains("drehung", d360.GetComponent<Animator>().triggers);
+	}
+
+	[Fact]
+	public void CoinsSpeedStripsBombsAndDynamite()
+	{
+		go(car);
+		Engine.Frame();
+		touch(car, coins[0]);
+		Engine.Frame();
+		Assert.Equal("1 / 2", coinsText.text);
+		Assert.False(coins[0].GetComponent<MeshRenderer>().enabled);
+		Assert.Equal("none", coins[0].tag);
+		Assert.True(coins[0].GetComponentInChildren<ParticleSystem>().plays > 0);
+
+		GameObject strip = add<Collider2D>("strip").gameObject;
+		strip.tag = "speedReg";
+		touch(car, strip);
+		car.GiveGas();
+		Engine.Run(0.1f);
+		Assert.True(car.fire.emission.enabled);
+		Assert.Equal(-1200, car.wheelF.motor.motorSpeed);
+		Engine.Run(2);
+		Assert.False(car.fire.emission.enabled);
+		Assert.Equal(-890, car.wheelF.motor.motorSpeed);
+		car.ReleaseGas();
+
+		SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", 2);
+		MainScript.globalBombsAmount = 2;
+		Input.Press(KeyCode.Space);
+		Engine.Frame();
+		Input.Release(KeyCode.Space);
+		GameObject thrown = GameObject.Find("bomb(Clone)");
+		Assert.Equal(-420, thrown.GetComponent<Rigidbody2D>().angularVelocity);
+		Assert.Equal(1, MainScript.globalBombsAmount);
+		Assert.Equal(1, SecPlayerPrefs.SecurePlayerPrefs.GetInt("whichItem", 0));
+		Engine.Frame();
+		car.throwBomb();
+		Engine.Frame();
+		Assert.Equal(0, MainScript.globalBombsAmount);
+		Assert.Equal(0, SecPlayerPrefs.SecurePlayerPrefs.GetInt("whichItem", 9));
+		Assert.False(GameObject.Find("bombButton").GetComponent<UnityEngine.UI.Button>().interactable);
+		Engine.Run(1.6f);
+		Assert.True(thrown.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(thrown.transform.GetChild(3).gameObject.activeSelf);
+		Engine.Run(1.6f);
+		Assert.Null(GameObject.Find("bomb(Clone)"));
+
+		GameObject tnt = add<dynamite>("tnt").gameObject;
+		Race.dropped(tnt, "dynamite");
+		humanBehaviour pig = add<humanBehaviour>("pig");
+		pig.gameObject.AddComponent<Rigidbody2D>();
+		(pig.a, pig.particle) = (add<AudioSource>("oink"), add<ParticleSystem>("feathers"));
+		touch(pig, tnt);
+		Assert.True(pig.GetComponent<Rigidbody2D>().velocity.x < 0 && pig.GetComponent<Rigidbody2D>().velocity.y > 0);
+		Assert.False(tnt.GetComponent<Collider2D>().enabled);
+		Assert.All(tnt.GetComponentsInChildren<ParticleSystem>(), p => Assert.Equal(1, p.plays));
+		touch(car, tnt);
+		Assert.True(car.GetComponent<Rigidbody2D>().velocity.y > 0);
+		Assert.NotNull(GameObject.Find("carPlayer"));
+		Engine.Run(2.1f);
+		Assert.Null(GameObject.Find("tnt"));
+	}
 }
