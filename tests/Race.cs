@@ -95,7 +95,6 @@ public class Race : Scene
 		follow.allLights.AddComponent<Animator>();
 		(follow.l1, follow.l2, follow.l3) = (obj("l1"), obj("l2"), obj("l3"));
 		(follow.smoothinessH, follow.smoothinessV) = (2, 2);
-		Engine.Frame();
 	}
 
 	/// <summary>Something that a car picks up or throws: hidden, sounding and sparkling on Destroy.</summary>
@@ -111,9 +110,10 @@ public class Race : Scene
 		return g;
 	}
 
-	/// <summary>Starts the race at once, without the countdown.</summary>
+	/// <summary>Loads the scene and starts the race at once, without the countdown.</summary>
 	protected void go(params Player[] cars)
 	{
+		Engine.Frame();
 		MainScript.setGamestateViaCode(1);
 		foreach (Player p in cars) p.startGame();
 	}

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,6 +7,7 @@ public class RaceTests : Race
 	[Fact]
 	public void GamestateOneRunsTheCountdownThenStartsEveryCar()
 	{
+		Engine.Frame();
 		MainScript.setGamestateViaCode(1);
 		Engine.Run(0.5f);
 		Assert.True(follow.l1.activeSelf);
@@ -141,5 +143,85 @@ public class RaceTests : Race
 		Assert.NotNull(GameObject.Find("carPlayer"));
 		Engine.Run(2.1f);
 		Assert.Null(GameObject.Find("tnt"));
+	}
+
+	[Fact]
+	public void AHitOnTheDriverThrowsTheRagdollLosesCoinsAndBringsTheCarBack()
+	{
+		go(car);
+		Engine.Frame();
+		touch(car, coins[0]);
+		touch(car, coins[1]);
+		car.transform.position = new Vector3(40, 2, 0);
+		driver.SendMessage("OnCollisionEnter2D", new Collision2D());
+		GameObject ragdoll = GameObject.Find("carPlayer");
+		Assert.NotNull(ragdoll);
+		Assert.False(driver.humanBody.gameObject.activeSelf);
+		Assert.True(follow.lookAtLostPlayer);
+		Assert.Equal("Fail!!", d360.text);
+		Engine.Run(0.5f);
+		Assert.Equal("0 / 2", coinsText.text);
+		Assert.Equal(2, GameObject.Find("loosecoins").GetComponent<ParticleSystem>().emitted);
+		driver.SendMessage("OnCollisionEnter2D", new Collision2D());
+		Assert.Null(GameObject.Find("carPlayer(Clone)"));
+
+		Engine.Run(2);
+		Assert.Null(GameObject.Find("carPlayer"));
+		Assert.False(follow.lookAtLostPlayer);
+		Assert.True(driver.humanBody.gameObject.activeSelf);
+		Assert.Equal(46, car.transform.position.x, 3);
+		Assert.True(GameObject.Find("rebirth").GetComponent<ParticleSystem>().emitted > 0);
+	}
+
+	[Fact]
+	public void FinishStoresPlaceMissionsGoalsStatisticsAndPostsTheTime()
+	{
+		using var server = new Highscores();
+		SecPlayerPrefs.SecurePlayerPrefs.SetInt("levelSel", 2);
+		SecPlayerPrefs.SecurePlayerPrefs.SetInt("globalAmountTracks", 4);
+		go(car);
+		Engine.Frame();
+		touch(car, coins[0]);
+		touch(car, coins[1]);
+		Engine.Run(30.1f);
+		car.fw.GetComponent<Collider2D>().touching = goal;
+		Engine.Run(0.3f);
+		Assert.Equal(4, MainScript.gamestate);
+		Assert.True(GameObject.Find("main").activeSelf);
+		Assert.Equal("1st Place!", place.text);
+		Assert.StartsWith("00 : 30 : ", place.transform.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(1, car.konfetti.plays);
+		Assert.Equal(1, mainScript.finalMission.plays);
+		var stored = new[] { "mission1", "mission2", "mission3", "mission4", "coinsEarned", "globalAccidents", "globalAmountTracks" };
+		Assert.Equal(new[] { 500, 600, 600, 800, 2, 0, 5 }, stored.Select(k => SecPlayerPrefs.SecurePlayerPrefs.GetInt(k, -1)));
+		Assert.Equal(new[] { 1, 1, 1, 1 }, MainScript.readLGoalsReturn(2));
+		Assert.StartsWith("00 : 00 : 30", SecPlayerPrefs.SecurePlayerPrefs.GetString("globalTimeDriven", ""));
+		Assert.StartsWith("anonymous\t00:30:", server.scores(2));
+		Assert.Equal(1, SecPlayerPrefs.SecurePlayerPrefs.GetInt("globalAmoutHighscore", 0));
+	}
+
+	[Fact]
+	public void OpponentsDriveJumpThrowBombsAndTakePlaces()
+	{
+		go(car, opponents[0]);
+		Engine.Run(0.1f);
+		Player rival = opponents[0];
+		Assert.Equal(-800, rival.wheelF.motor.motorSpeed);
+		Assert.False(opponents[1].wheelF.useMotor);
+
+		GameObject strip = add<Collider2D>("jumpStrip").gameObject;
+		strip.tag = "jumping";
+		touch(rival, strip);
+		Assert.True(rival.GetComponent<Rigidbody2D>().velocity.y > 0);
+
+		rival.transform.position = new Vector3(car.transform.position.x - 34.05f, 0, 0);
+		Engine.Frame();
+		Assert.NotNull(GameObject.Find("bomb(Clone)"));
+
+		rival.fw.GetComponent<Collider2D>().touching = goal;
+		Engine.Frame();
+		car.fw.GetComponent<Collider2D>().touching = goal;
+		Engine.Frame();
+		Assert.Equal("2nd Place!", place.text);
 	}
 }

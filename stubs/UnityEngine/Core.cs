@@ -165,7 +165,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal string methodName;
-		internal float wakeAt;
+		internal double wakeAt;
 		internal int frame;
 	}
 
@@ -193,7 +193,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static float time;
+		static double time => frameCount * (double)Time.deltaTime;
 		internal static int frameCount;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -210,7 +210,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frameCount++;
-			time += Time.deltaTime;
 			var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour b in live.Where(b => !b.awoken)) { b.awoken = true; call(b, "Awake"); }
 			live = live.Where(b => b.enabled && !b.destroyed && !b.gameObject.destroyed).ToList();
@@ -219,7 +218,7 @@ namespace UnityEngine
 			each(live, "Update");
 			foreach (Coroutine c in coroutines.ToList())
 			{
-				if (!coroutines.Contains(c) || c.frame == frameCount || time < c.wakeAt - 0.0001f) continue;
+				if (!coroutines.Contains(c) || c.frame == frameCount || time < c.wakeAt - 0.0001) continue;
 				if (!c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
 				step(c);
 			}
