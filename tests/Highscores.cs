@@ -25,9 +25,6 @@ public sealed class Highscores : IDisposable
 		return list.text;
 	}
 
-	public void Dispose()
-	{
-		server.Stop();
-		Environment.SetEnvironmentVariable("http_proxy", null);
-	}
+	/// <summary>Stops the server; http_proxy still points at its port, where nothing answers now.</summary>
+	public void Dispose() { server.Stop(); }
 }
