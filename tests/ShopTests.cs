@@ -61,7 +61,7 @@ public class ShopTests : Scene
 		Text label = row.GetComponentInParent<Text>();
 		Engine.Frame();
 		Assert.Equal("Motor (300 Coins)", label.text);
-		Assert.Equal(1, row.GetComponentsInChildren<Image>().Length);
+		Assert.Single(row.GetComponentsInChildren<Image>());
 		Assert.True(button.interactable);
 
 		row.levelUp();
