@@ -224,4 +224,20 @@ public class RaceTests : Race
 		Engine.Frame();
 		Assert.Equal("2nd Place!", place.text);
 	}
+
+	[Fact]
+	public void FinishRewardsOnlyGoalsNewlyMet()
+	{
+		MainScript.goals = new[] { 1, 0, 0, 0 };
+		MainScript.writeLevelGoals(0);
+		go(car);
+		touch(car, coins[0]);
+		driver.SendMessage("OnCollisionEnter2D", new Collision2D());
+		Engine.Run(3);
+		car.fw.GetComponent<Collider2D>().touching = goal;
+		Engine.Frame();
+		var stored = new[] { "mission1", "mission2", "mission3", "mission4", "globalAccidents" };
+		Assert.Equal(new[] { 0, 600, -1, -1, 1 }, stored.Select(k => SecPlayerPrefs.SecurePlayerPrefs.GetInt(k, -1)));
+		Assert.Equal(new[] { 1, 1, 0, 0 }, MainScript.readLGoalsReturn(0));
+	}
 }

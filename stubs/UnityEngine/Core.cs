@@ -87,8 +87,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
 			{
 				MethodInfo m = Engine.method(b.GetType(), methodName);
-				if (m == null) continue;
-				m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { value });
+				if (m != null) Engine.invoke(m, b, m.GetParameters().Length == 0 ? null : new object[] { value });
 			}
 		}
 
@@ -174,7 +173,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.start(this, routine, null);
-		public Coroutine StartCoroutine(string methodName) => Engine.start(this, (IEnumerator)Engine.method(GetType(), methodName).Invoke(this, null), methodName);
+		public Coroutine StartCoroutine(string methodName) => Engine.start(this, (IEnumerator)Engine.invoke(Engine.method(GetType(), methodName), this, null), methodName);
 		public void StopCoroutine(IEnumerator routine) => Engine.coroutines.RemoveAll(c => c.routine == routine);
 		public void StopCoroutine(string methodName) => Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
 		public static void print(object message) => Debug.Log(message);
@@ -248,11 +247,13 @@ namespace UnityEngine
 		static void call(MonoBehaviour b, string name)
 		{
 			MethodInfo m = method(b.GetType(), name);
-			if (m != null && m.GetParameters().Length == 0)
-			{
-				try { m.Invoke(b, null); }
-				catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-			}
+			if (m != null && m.GetParameters().Length == 0) invoke(m, b, null);
+		}
+
+		internal static object invoke(MethodInfo m, object target, object[] args)
+		{
+			try { return m.Invoke(target, args); }
+			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); return null; }
 		}
 
 		internal static Coroutine start(MonoBehaviour owner, IEnumerator routine, string name)
