@@ -60,10 +60,10 @@ public class MainScript : MonoBehaviour {
 		globalRot360 = SecurePlayerPrefs.GetInt ("globalRot360", 0);
 		globalTimeDriven = SecurePlayerPrefs.GetString ("globalTimeDriven", "00 : 00 : 00 : 000");
 		// Arrays are stored as strings of 0 and 1; the first suit, vehicle and levels are open.
-		Suits = read ("Suits", Suits.Length);
-		Vehicles = read ("Vehicles", Vehicles.Length);
-		gVersus = read ("gVersus", gVersus.Length);
-		gFun = read ("gFun", gFun.Length);
+		Suits = read ("Suits", Suits.Length, "1");
+		Vehicles = read ("Vehicles", Vehicles.Length, "1");
+		gVersus = read ("gVersus", gVersus.Length, "1");
+		gFun = read ("gFun", gFun.Length, "1");
 		goals = readLGoalsReturn (SecurePlayerPrefs.GetInt ("levelSel", 0));
 		coinsInLevel = GameObject.FindGameObjectsWithTag ("coin").Length;
 		maxRoadVal = finish != null ? finish.position.x : 0f;
@@ -78,9 +78,9 @@ public class MainScript : MonoBehaviour {
 		}
 	}
 
-	static int[] read (string key, int length) {
+	static int[] read (string key, int length, string unset) {
 		int[] values = new int[length];
-		string stored = SecurePlayerPrefs.GetString (key, "1");
+		string stored = SecurePlayerPrefs.GetString (key, unset);
 		for (int i = 0; i < length && i < stored.Length; i++) {
 			values [i] = stored [i] == '1' ? 1 : 0;
 		}
@@ -120,12 +120,7 @@ public class MainScript : MonoBehaviour {
 	}
 
 	public static int[] readLGoalsReturn (int level) {
-		int[] levelGoals = new int[4];
-		string stored = SecurePlayerPrefs.GetString ("goals" + level, "0000");
-		for (int i = 0; i < levelGoals.Length; i++) {
-			levelGoals [i] = stored [i] == '1' ? 1 : 0;
-		}
-		return levelGoals;
+		return read ("goals" + level, 4, "");
 	}
 
 	public static void readLevelGoals (int level) {
