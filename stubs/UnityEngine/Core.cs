@@ -10,7 +10,6 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
-		internal bool destroyed;
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -26,8 +25,8 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (obj is GameObject go) go.destroy();
-			else if (obj is Component c) { c.gameObject.components.Remove(c); c.destroyed = true; }
+			// src/ destroys only whole objects.
+			((GameObject)obj).destroy();
 		}
 	}
 
@@ -38,6 +37,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		public bool activeSelf = true;
+		internal bool destroyed;
 
 		public GameObject(string name = "New Game Object")
 		{
@@ -211,7 +211,7 @@ namespace UnityEngine
 			frameCount++;
 			var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour b in live.Where(b => !b.awoken)) { b.awoken = true; call(b, "Awake"); }
-			live = live.Where(b => b.enabled && !b.destroyed && !b.gameObject.destroyed).ToList();
+			live = live.Where(b => b.enabled && !b.gameObject.destroyed).ToList();
 			foreach (MonoBehaviour b in live.Where(b => !b.started)) { b.started = true; call(b, "Start"); }
 			each(live, "FixedUpdate");
 			each(live, "Update");
@@ -241,7 +241,7 @@ namespace UnityEngine
 		static void each(List<MonoBehaviour> live, string name)
 		{
 			foreach (MonoBehaviour b in live)
-				if (b.enabled && !b.destroyed && !b.gameObject.destroyed && b.gameObject.activeInHierarchy) call(b, name);
+				if (b.enabled && !b.gameObject.destroyed && b.gameObject.activeInHierarchy) call(b, name);
 		}
 
 		static void call(MonoBehaviour b, string name)
