@@ -36,7 +36,7 @@ public class MainScript : MonoBehaviour {
 	public Transform finish;
 	public AudioSource finalMission;
 	static MainScript main;
-	int storedCoins;
+	int storedCoins, storedEarned, stored1, stored2, stored3, stored4;
 
 	void Awake () {
 		main = this;
@@ -46,11 +46,11 @@ public class MainScript : MonoBehaviour {
 		actualVehicle = SecurePlayerPrefs.GetInt ("actualVehicle", 0);
 		globalCoins = SecurePlayerPrefs.GetInt ("coins", 0);
 		storedCoins = globalCoins;
-		coinsEarned = SecurePlayerPrefs.GetInt ("coinsEarned", 0);
-		mission1 = SecurePlayerPrefs.GetInt ("mission1", 0);
-		mission2 = SecurePlayerPrefs.GetInt ("mission2", 0);
-		mission3 = SecurePlayerPrefs.GetInt ("mission3", 0);
-		mission4 = SecurePlayerPrefs.GetInt ("mission4", 0);
+		coinsEarned = storedEarned = SecurePlayerPrefs.GetInt ("coinsEarned", 0);
+		mission1 = stored1 = SecurePlayerPrefs.GetInt ("mission1", 0);
+		mission2 = stored2 = SecurePlayerPrefs.GetInt ("mission2", 0);
+		mission3 = stored3 = SecurePlayerPrefs.GetInt ("mission3", 0);
+		mission4 = stored4 = SecurePlayerPrefs.GetInt ("mission4", 0);
 		globalBombsAmount = SecurePlayerPrefs.GetInt ("whichItem", 0);
 		globalCoinsInsg = SecurePlayerPrefs.GetInt ("globalCoinsInsg", 0);
 		global4StarsinOne = SecurePlayerPrefs.GetInt ("global4StarsinOne", 0);
@@ -71,11 +71,21 @@ public class MainScript : MonoBehaviour {
 
 	void Update () {
 		language = PlayerPrefs.GetInt ("language", 0);
-		// Coins are stored whenever they change, so spending and rewards outlive the scene.
-		if (globalCoins != storedCoins) {
-			storedCoins = globalCoins;
-			SecurePlayerPrefs.SetInt ("coins", globalCoins);
+		// Coins, earned coins and mission rewards are stored whenever they change, so spending
+		// outlives the scene and rewards that a screen has counted out are stored as paid.
+		storedCoins = store ("coins", globalCoins, storedCoins);
+		storedEarned = store ("coinsEarned", coinsEarned, storedEarned);
+		stored1 = store ("mission1", mission1, stored1);
+		stored2 = store ("mission2", mission2, stored2);
+		stored3 = store ("mission3", mission3, stored3);
+		stored4 = store ("mission4", mission4, stored4);
+	}
+
+	static int store (string key, int value, int stored) {
+		if (value != stored) {
+			SecurePlayerPrefs.SetInt (key, value);
 		}
+		return value;
 	}
 
 	static int[] read (string key, int length, string unset) {
