@@ -282,8 +282,8 @@ void Start () {
 										SecPlayerPrefs.SecurePlayerPrefs.SetFloat ("gTime",num);
 										num2 = num / 3600.0f;
 										num3 = num / 60.0f % 60.0f;
-										num4 = num % 60.0f;
-										num5 = num * 100.0f % 100.0f;
+										num4 = Mathf.Floor (num % 60.0f);
+										num5 = Mathf.Floor (num * 100.0f % 100.0f);
 										SecPlayerPrefs.SecurePlayerPrefs.SetString ("globalTimeDriven",string.Format ("{0:00} : {1:00} : {2:00} : {3:000}", new object[] {
 							Mathf.Floor (num2),
 							Mathf.Floor (num3),
@@ -548,8 +548,8 @@ void Update() {
 						
 				}
 				minutes = time / 60;
-				seconds = time % 60;
-				fraction = (time * 100) % 100;
+				seconds = Mathf.Floor (time % 60);
+				fraction = Mathf.Floor ((time * 100) % 100);
 			whichItem = MainScript.globalBombsAmount;
 				Force (-maxSpeed);
 				if (Input.GetKeyDown (KeyCode.RightArrow) && !Input.GetKeyDown (KeyCode.LeftArrow) && !stopping && !isSPeedReg) {

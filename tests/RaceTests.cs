@@ -183,20 +183,20 @@ public class RaceTests : Race
 		Engine.Frame();
 		touch(car, coins[0]);
 		touch(car, coins[1]);
-		Engine.Run(30.1f);
+		Engine.Run(41.66f);
 		car.fw.GetComponent<Collider2D>().touching = goal;
 		Engine.Run(0.3f);
 		Assert.Equal(4, MainScript.gamestate);
 		Assert.True(GameObject.Find("main").activeSelf);
 		Assert.Equal("1st Place!", place.text);
-		Assert.StartsWith("00 : 30 : ", place.transform.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("00 : 41 : 068", place.transform.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal(1, car.konfetti.plays);
 		Assert.Equal(1, mainScript.finalMission.plays);
 		var stored = new[] { "mission1", "mission2", "mission3", "mission4", "coinsEarned", "globalAccidents", "globalAmountTracks" };
 		Assert.Equal(new[] { 500, 600, 600, 800, 2, 0, 5 }, stored.Select(k => SecPlayerPrefs.SecurePlayerPrefs.GetInt(k, -1)));
 		Assert.Equal(new[] { 1, 1, 1, 1 }, MainScript.readLGoalsReturn(2));
-		Assert.StartsWith("00 : 00 : 30", SecPlayerPrefs.SecurePlayerPrefs.GetString("globalTimeDriven", ""));
-		Assert.StartsWith("anonymous\t00:30:", server.scores(2));
+		Assert.Equal("00 : 00 : 41 : 068", SecPlayerPrefs.SecurePlayerPrefs.GetString("globalTimeDriven", ""));
+		Assert.StartsWith("anonymous\t00:41:068", server.scores(2));
 		Assert.Equal(1, SecPlayerPrefs.SecurePlayerPrefs.GetInt("globalAmoutHighscore", 0));
 	}
 
