@@ -584,7 +584,7 @@ void Update() {
 						bomb.GetComponent<Rigidbody2D> ().velocity = rb.velocity;
 						bomb.GetComponent<Rigidbody2D> ().angularVelocity = -420;
 						bomb.SendMessage ("Destroy");
-					SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", whichItem--);
+					SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", whichItem);
 				}
 				if (whichItem == 0) {
 					GameObject.Find ("bombButton").GetComponent<Button> ().interactable = false;
@@ -686,7 +686,7 @@ void Update() {
 			bomb.GetComponent<Rigidbody2D> ().velocity = rb.velocity;
 			bomb.GetComponent<Rigidbody2D> ().angularVelocity = -420;
 			bomb.SendMessage ("Destroy");
-			SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", whichItem--);
+			SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", whichItem);
 		}
 	}
 	public void GiveBackwards() {

@@ -63,7 +63,7 @@ public class RaceTests : Race
 
 		Rigidbody2D rb = car.GetComponent<Rigidbody2D>();
 		Input.Press(KeyCode.UpArrow);
-		Engine.Frame();
+		Engine.Run(0.04f);
 		Assert.True(rb.velocity.y > 0);
 		Assert.True(car.jump.plays > 0);
 		car.fw.GetComponent<Collider2D>().touching = car.bw.GetComponent<Collider2D>().touching = 0;
@@ -71,7 +71,7 @@ public class RaceTests : Race
 		Input.Release(KeyCode.UpArrow);
 		Engine.Frame();
 		Input.Press(KeyCode.UpArrow);
-		Engine.Frame();
+		Engine.Run(0.04f);
 		Assert.Equal(0, rb.velocity.y);
 
 		Input.Press(KeyCode.RightArrow);
@@ -87,6 +87,7 @@ public class RaceTests : Race
 	[Fact]
 	public void CoinsSpeedStripsBombsAndDynamite()
 	{
+		SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", 2);
 		go(car);
 		Engine.Frame();
 		touch(car, coins[0]);
@@ -108,8 +109,8 @@ public class RaceTests : Race
 		Assert.Equal(-890, car.wheelF.motor.motorSpeed);
 		car.ReleaseGas();
 
-		SecPlayerPrefs.SecurePlayerPrefs.SetInt("whichItem", 2);
-		MainScript.globalBombsAmount = 2;
+		UnityEngine.UI.Button bombButton = GameObject.Find("bombButton").GetComponent<UnityEngine.UI.Button>();
+		car.GetComponent<Rigidbody2D>().velocity = new Vector2(6, 0);
 		Input.Press(KeyCode.Space);
 		Engine.Frame();
 		Input.Release(KeyCode.Space);
@@ -117,12 +118,20 @@ public class RaceTests : Race
 		Assert.Equal(-420, thrown.GetComponent<Rigidbody2D>().angularVelocity);
 		Assert.Equal(1, MainScript.globalBombsAmount);
 		Assert.Equal(1, SecPlayerPrefs.SecurePlayerPrefs.GetInt("whichItem", 0));
+		Assert.True(bombButton.interactable);
 		Engine.Frame();
+		Vector2 flying = thrown.GetComponent<Rigidbody2D>().velocity;
+		Assert.Equal(6 + (60 * 6 + 9111) * 0.02f, flying.x, 3);
+		Assert.Equal(14222 * 0.02f, flying.y, 3);
 		car.throwBomb();
 		Engine.Frame();
 		Assert.Equal(0, MainScript.globalBombsAmount);
 		Assert.Equal(0, SecPlayerPrefs.SecurePlayerPrefs.GetInt("whichItem", 9));
-		Assert.False(GameObject.Find("bombButton").GetComponent<UnityEngine.UI.Button>().interactable);
+		Assert.False(bombButton.interactable);
+		Input.Press(KeyCode.Space);
+		Engine.Frame();
+		Input.Release(KeyCode.Space);
+		Assert.Equal(new[] { "bomb", "bomb(Clone)", "bomb(Clone)" }, GameObject.FindGameObjectsWithTag("bomb").Select(g => g.name));
 		Engine.Run(1.6f);
 		Assert.True(thrown.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.False(thrown.transform.GetChild(3).gameObject.activeSelf);
@@ -135,10 +144,12 @@ public class RaceTests : Race
 		pig.gameObject.AddComponent<Rigidbody2D>();
 		(pig.a, pig.particle) = (add<AudioSource>("oink"), add<ParticleSystem>("feathers"));
 		touch(pig, tnt);
+		Engine.Frame();
 		Assert.True(pig.GetComponent<Rigidbody2D>().velocity.x < 0 && pig.GetComponent<Rigidbody2D>().velocity.y > 0);
 		Assert.False(tnt.GetComponent<Collider2D>().enabled);
 		Assert.All(tnt.GetComponentsInChildren<ParticleSystem>(), p => Assert.Equal(1, p.plays));
 		touch(car, tnt);
+		Engine.Frame();
 		Assert.True(car.GetComponent<Rigidbody2D>().velocity.y > 0);
 		Assert.NotNull(GameObject.Find("carPlayer"));
 		Engine.Run(2.1f);
@@ -212,6 +223,7 @@ public class RaceTests : Race
 		GameObject strip = add<Collider2D>("jumpStrip").gameObject;
 		strip.tag = "jumping";
 		touch(rival, strip);
+		Engine.Frame();
 		Assert.True(rival.GetComponent<Rigidbody2D>().velocity.y > 0);
 
 		rival.transform.position = new Vector3(car.transform.position.x - 34.05f, 0, 0);

@@ -187,7 +187,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	/// <summary>The engine's loop, driven by a test or the example: Awake, Start, FixedUpdate, Update, coroutines, OnGUI.</summary>
+	/// <summary>The engine's loop, driven by a test or the example: Awake, Start, FixedUpdate, the physics step, Update, coroutines, OnGUI.</summary>
 	public static class Engine
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -214,6 +214,7 @@ namespace UnityEngine
 			live = live.Where(b => b.enabled && !b.gameObject.destroyed).ToList();
 			foreach (MonoBehaviour b in live.Where(b => !b.started)) { b.started = true; call(b, "Start"); }
 			each(live, "FixedUpdate");
+			foreach (Rigidbody2D r in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>())) r.step();
 			each(live, "Update");
 			foreach (Coroutine c in coroutines.ToList())
 			{

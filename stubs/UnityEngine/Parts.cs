@@ -104,10 +104,11 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int value) => new LayerMask { value = value };
 	}
 
-	/// <summary>Physics is not simulated: position and rotation are the Transform's, AddForce changes velocity by force / mass times the step.</summary>
+	/// <summary>Physics is not simulated: position and rotation are the Transform's; a force added changes velocity by force / mass times the step at the loop's next physics step.</summary>
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
+		Vector2 force;
 		public float angularVelocity;
 		public float mass = 1;
 		public Vector2 centerOfMass;
@@ -117,7 +118,8 @@ namespace UnityEngine
 		public float rotation { get => transform.eulerAngles.z; set => transform.rotation = Quaternion.Euler(0, 0, value); }
 		public void MovePosition(Vector2 p) { position = p; }
 		public void MoveRotation(float angle) { rotation = angle; }
-		public void AddForce(Vector2 force) { velocity = new Vector2(velocity.x + force.x / mass * Time.deltaTime, velocity.y + force.y / mass * Time.deltaTime); }
+		public void AddForce(Vector2 force) { this.force = new Vector2(this.force.x + force.x, this.force.y + force.y); }
+		internal void step() { velocity = new Vector2(velocity.x + force.x / mass * Time.deltaTime, velocity.y + force.y / mass * Time.deltaTime); force = Vector2.zero; }
 	}
 
 	public class Rigidbody : Component
