@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -29,11 +30,18 @@ public class SceneryTests : Scene
 		(spinner.rotoTrue, spinner.rot, spinner.speed) = (true, 3, 90);
 		MovingParts rocker = add<MovingParts>("rocker");
 		rocker.rotoClamp = true;
+		rocker.transform.localEulerAngles = new Vector3(35, 0, 0);
 
 		wheel testCar = add<wheel>("testCar");
 		testCar.gameObject.AddComponent<Rigidbody>();
 		testCar.maxMotorTorque = 50;
-		WheelCollider wheelCollider(string name) { WheelCollider w = add<WheelCollider>(name); obj("rim", w.transform); obj("tyre", w.transform); w.transform.position = new Vector3(1, 2, 0); return w; }
+		WheelCollider wheelCollider(string name)
+		{
+			WheelCollider w = add<WheelCollider>(name);
+			obj("rim", w.transform).transform.localPosition = obj("tyre", w.transform).transform.localPosition = new Vector3(0.5f, -0.7f, 3);
+			w.transform.position = new Vector3(1, 2, 0);
+			return w;
+		}
 		testCar.axleInfos = new List<AxleInfo> { new AxleInfo { frontWheel = wheelCollider("front"), backWheel = wheelCollider("back") } };
 
 		cubescript cube = add<cubescript>("cube");
@@ -43,19 +51,22 @@ public class SceneryTests : Scene
 
 		Engine.Run(0.06f);
 		Assert.Equal(new Vector3(0, 7, 2), cloud.transform.position);
-		Engine.Run(0.94f);
+		var swing = new List<float>();
+		for (int i = 0; i < 47; i++) { Engine.Frame(); swing.Add(rocker.transform.localEulerAngles.x); }
 		Assert.Equal(30, sign.transform.eulerAngles.y, 3);
 		Assert.Equal(20, arm.transform.localEulerAngles.z, 0);
 		Assert.Equal(new Vector3(0, 0.2f, 4), strut.transform.position);
 		Assert.Equal(90, spinner.transform.eulerAngles.z, 1);
-		Assert.InRange(rocker.transform.localEulerAngles.x, 19, 41);
+		Assert.InRange(swing.Min(), 20.5f, 21.5f);
+		Assert.InRange(swing.Max(), 38.5f, 39.5f);
 
 		Input.Press(KeyCode.RightArrow);
 		Input.Press(KeyCode.R);
 		Engine.Frame();
 		Engine.Frame();
 		Assert.Equal(50, testCar.axleInfos[0].backWheel.motorTorque);
-		Assert.Equal(new Vector3(1, 2, 0), testCar.axleInfos[0].frontWheel.transform.GetChild(0).position);
+		Assert.Equal(new Vector3(1, 2, 3), testCar.axleInfos[0].frontWheel.transform.GetChild(0).position);
+		Assert.Equal(new Vector3(1, 2, 3), testCar.axleInfos[0].frontWheel.transform.GetChild(1).position);
 		Input.Release(KeyCode.RightArrow);
 		Engine.Frame();
 		Engine.Frame();

@@ -8,20 +8,21 @@ using Xunit;
 
 public class SettingsTests : Scene
 {
-	static Camera camera(string name)
+	/// <summary>A camera whose effects start enabled or not, opposite to the state that a test then checks.</summary>
+	static Camera camera(string name, bool effectsOn)
 	{
 		Camera c = add<Camera>(name);
-		c.gameObject.AddComponent<Antialiasing>();
-		c.gameObject.AddComponent<BloomOptimized>();
+		c.gameObject.AddComponent<Antialiasing>().enabled = effectsOn;
+		c.gameObject.AddComponent<BloomOptimized>().enabled = effectsOn;
 		return c;
 	}
 
 	/// <summary>The race's driving camera with its two cut cameras, as CamFollow finds them.</summary>
-	static Camera[] raceCameras()
+	static Camera[] raceCameras(bool effectsOn)
 	{
-		CamFollow follow = camera("driving_cam").gameObject.AddComponent<CamFollow>();
-		follow.cam2 = camera("cam2");
-		follow.cam3 = camera("cam3");
+		CamFollow follow = camera("driving_cam", effectsOn).gameObject.AddComponent<CamFollow>();
+		follow.cam2 = camera("cam2", effectsOn);
+		follow.cam3 = camera("cam3", effectsOn);
 		return new[] { follow.GetComponent<Camera>(), follow.cam2, follow.cam3 };
 	}
 
@@ -31,8 +32,8 @@ public class SettingsTests : Scene
 		SecurePlayerPrefs.SetInt("Antialiasing", 1);
 		AntialiasingSetting setting = add<AntialiasingSetting>("toggle");
 		Toggle toggle = setting.gameObject.AddComponent<Toggle>();
-		setting.mc = camera("menuCam");
-		Camera[] race = raceCameras();
+		setting.mc = camera("menuCam", false);
+		Camera[] race = raceCameras(false);
 		Engine.Frame();
 		Assert.True(toggle.isOn);
 		Assert.True(setting.mc.GetComponent<Antialiasing>().enabled);
@@ -82,14 +83,14 @@ public class SettingsTests : Scene
 	{
 		toggleBloom setting = add<toggleBloom>("toggle");
 		Toggle toggle = setting.gameObject.AddComponent<Toggle>();
-		setting.mc = camera("menuCam");
+		setting.mc = camera("menuCam", true);
 		Engine.Frame();
 		Assert.False(setting.mc.GetComponent<BloomOptimized>().enabled);
 		toggle.isOn = true;
 		Assert.True(setting.mc.GetComponent<BloomOptimized>().enabled);
 
 		Engine.Clear();
-		Camera[] race = raceCameras();
+		Camera[] race = raceCameras(false);
 		Engine.Frame();
 		Assert.All(race, c => Assert.True(c.GetComponent<BloomOptimized>().enabled));
 	}
