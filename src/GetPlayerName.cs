@@ -43,7 +43,7 @@ public class GetPlayerName : MonoBehaviour {
 		// Rewritten every frame so the label mirrors name as speak grows it.
 		transform.GetComponent<Text> ().text = name;
 		if (isTalking || isShowingName) {
-			// saveName and the reset methods raise running; speak clears it after its first step.
+			// saveName and the reset methods raise running; speak clears it as it starts.
 			if(running)
 				StartCoroutine (speak());
 		}
@@ -68,7 +68,7 @@ public class GetPlayerName : MonoBehaviour {
 			}
 		}
 
-		if (isTalking) {
+		if (isTalking && showButtons) {
 			GameObject.Find("nextToPlayerSettings").GetComponent<Button>().interactable = true;
 			GameObject.Find("initGame").GetComponent<Button>().interactable = true;}
 			
@@ -78,6 +78,7 @@ public class GetPlayerName : MonoBehaviour {
 
 		// 0.04 s per character, so 80 characters take about 3.2 s; i stops before Length, so the
 		// last character never shows.
+		running = false;
 		for (int i = 0; i < stringToEdit.Length; i++) {
 			name = stringToEdit.Substring (0, i);
 			if( i == stringToEdit.Length-1){
@@ -85,7 +86,6 @@ public class GetPlayerName : MonoBehaviour {
 			}
 				
 			yield return new WaitForSeconds(0.04F);
-			running = false;
 		}
 	}
 

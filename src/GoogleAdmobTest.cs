@@ -19,9 +19,17 @@ public class GoogleAdmobTest : MonoBehaviour
     {
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/NNNNNNNNNN";
 		 
-        BannerView banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
+        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
         AdRequest request = new AdRequest.Builder().Build();
-        banner.LoadAd(request);
-        banner.Show();
+        bannerView.LoadAd(request);
+        bannerView.Show();
     }
+
+	// A scene change destroys this component; its banner goes with it.
+	void OnDestroy ()
+	{
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
+	}
 }

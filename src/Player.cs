@@ -125,8 +125,6 @@ void Start () {
 												}
 												currSuit.SetActive (true);
 						staticPlayer = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).gameObject;
-						headPos = staticPlayer.transform.localPosition;
-						headRot = staticPlayer.transform.localRotation;
 						transform.GetComponent<HingeJoint2D> ().connectedBody = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).GetComponentInChildren<Rigidbody2D> ();
 
 						transform.GetComponents<SpringJoint2D> () [0].connectedBody = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).GetComponentInChildren<Rigidbody2D> ();
@@ -144,6 +142,8 @@ void Start () {
 								chassyWeight -= 3;
 						}
 				}
+				headPos = staticPlayer.transform.localPosition;
+				headRot = staticPlayer.transform.localRotation;
 
 				rb.centerOfMass = new Vector2 (cOM.transform.localPosition.x, cOM.transform.localPosition.y);
 				maxMotorSpeed = mmspo;
@@ -330,6 +330,7 @@ void Start () {
 							if(transform.position.x < humanPlayer.transform.position.x
 						   && whichItem > 0) {
 								GameObject bomb = Instantiate (item, new Vector3 (transform.position.x + 8, transform.position.y + 4, transform.position.z), transform.rotation) as GameObject;
+								whichItem--;
 								bomb.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Math.Abs (70 * rb.velocity.x) + 12111, 14222));
 								bomb.GetComponent<Rigidbody2D> ().velocity = rb.velocity;
 								bomb.GetComponent<Rigidbody2D> ().angularVelocity = -420;
@@ -723,6 +724,7 @@ public IEnumerator speeding ()
 		yield return new WaitForSeconds(2f);
 		isSPeedReg = false;
 		maxSpeed = mspo;
+		maxMotorSpeed = mmspo;
 		em.enabled = false;
 		
 		
@@ -768,6 +770,7 @@ public IEnumerator speeding ()
 			
 
 				if (coll.gameObject.tag == "speedReg"&& !stopping) {
+				StopCoroutine (routineSpeeder);
 				routineSpeeder = speeding ();
 				StartCoroutine (routineSpeeder);			
 		}
@@ -837,9 +840,9 @@ public IEnumerator speeding ()
 				player.transform.localPosition = currSuit.transform.localPosition;
 				player.transform.GetChild (0).GetChild (1).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).transform.rotation;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).transform.rotation;
-				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (0).transform.rotation.x;
+				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (0).transform.eulerAngles.z;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (0).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (0).GetChild (0).transform.rotation;
-				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (1).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (1).transform.rotation.x;
+				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (1).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (1).transform.eulerAngles.z;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (1).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (1).GetChild (0).transform.rotation;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).transform.rotation;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).transform.rotation;
@@ -847,10 +850,10 @@ public IEnumerator speeding ()
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).transform.rotation;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).transform.rotation;
-				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).GetChild (0).transform.rotation.x;
+				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).GetChild (0).transform.eulerAngles.z;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).GetChild (0).GetChild (0).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (1).GetChild (0).GetChild (0).GetChild (0).transform.rotation;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).transform.rotation;
-				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).GetChild (0).transform.rotation.x;
+				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).GetChild (0).GetComponentInChildren<Rigidbody2D> ().rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).GetChild (0).transform.eulerAngles.z;
 				player.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).transform.rotation = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).transform.rotation;
 				player.transform.GetChild (1).transform.rotation = currSuit.transform.GetChild (1).transform.rotation;
 				player.transform.parent = null;

@@ -18,21 +18,21 @@ public class schwinge : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        roty = transform.rotation.y;
-        rotz = transform.rotation.z;
-        rotx = transform.rotation.x;
+        roty = transform.localEulerAngles.y;
+        rotz = transform.localEulerAngles.z;
+        rotx = transform.localEulerAngles.x;
 
         if (!isquad)
         {
             // The arm angle in degrees is setting plus multiplier times the wheel's local height,
             // e.g. 10 + 50 × -0.2 = 0.
-            transform.localRotation = Quaternion.Euler(new Vector3(rotx, roty, rotz + setting + (multiplier * wheel.transform.localPosition.y)));
+            transform.localRotation = Quaternion.Euler(new Vector3(rotx, roty, setting + (multiplier * wheel.transform.localPosition.y)));
         }
 
         // Quad arms swing about x instead of z.
         if (isquad)
         {
-            transform.localRotation = Quaternion.Euler(new Vector3(rotx + setting + (multiplier * wheel.transform.localPosition.y), roty,rotz));
+            transform.localRotation = Quaternion.Euler(new Vector3(setting + (multiplier * wheel.transform.localPosition.y), roty,rotz));
         }
         
 

@@ -15,6 +15,7 @@ public class showCoins : MonoBehaviour {
     public bool showAllCoins;
     public bool showSpecial;
     public bool isCoroutine = true;
+    bool isLoosing;
     public bool specialCheckbox;
     AudioSource aud;
     public AudioClip audio;
@@ -162,7 +163,7 @@ public class showCoins : MonoBehaviour {
             {
                 returnButton.SetActive(true);
             }
-            StopCoroutine(loosePlayer());
+            StopCoroutine("loosePlayer");
         }
 
         // count must be false so the coins wont get lost
@@ -172,13 +173,17 @@ public class showCoins : MonoBehaviour {
             if (isCoroutine)
             {
                 // isCoroutine lets second start only once per scene. loosePlayer starts anew on
-                // every OnGUI call.
+                // the OnGUI call after the last one ended.
                 StartCoroutine(second());
             }
 
             isCoroutine = false;
-            // third Coroutine
-            StartCoroutine(loosePlayer());
+            // third Coroutine, one at a time
+            if (!isLoosing)
+            {
+                isLoosing = true;
+                StartCoroutine("loosePlayer");
+            }
         }
         //save the coins and reset coinsearned when count is true
         else
@@ -258,9 +263,9 @@ public class showCoins : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call moves at most one coin per stage before its first wait, so the transfer speed
-    /// follows how often OnGUI starts it. When a source reaches 0, a 1 s pause passes before the
-    /// next stage.
+    /// Each run moves at most one coin per stage before its first wait and ends 0.3 s later, so
+    /// an instance moves a coin about every 0.3 s. When a source reaches 0, a 1 s pause passes
+    /// before the next stage.
     /// </summary>
     IEnumerator loosePlayer()
     {
@@ -347,9 +352,11 @@ public class showCoins : MonoBehaviour {
                 pos = 88;
 
             }
+            isLoosing = false;
             yield break;
         }
         yield return new WaitForSeconds(0.3f);
+        isLoosing = false;
 
     }
 

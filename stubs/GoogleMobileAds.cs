@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads plug-in, an ad service that is not rebuilt: a banner records that it was loaded and shown and reaches no network.
+// Stand-in for the Google Mobile Ads plug-in, an ad service that is not rebuilt: a banner records that it was loaded, shown and destroyed and reaches no network.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -20,10 +20,11 @@ namespace GoogleMobileAds.Api
 	{
 		/// <summary>The last banner made, for the test side to read.</summary>
 		public static BannerView last;
-		public bool loaded, shown;
+		public bool loaded, shown, destroyed;
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { last = this; }
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public void Show() { shown = true; }
+		public void Destroy() { destroyed = true; }
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs { }

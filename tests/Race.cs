@@ -50,6 +50,7 @@ public class Race : Scene
 		(p.cOM, p.RoadMap, p.item) = (p.gameObject, add<Slider>("roadMap"), bomb);
 		(p.timeText, p.CoinsText, p.d360, p.placeString) = (timeText, coinsText, d360, place);
 		p.humanPrefab = p.originalPlayer = body("enemyDriver", null);
+		p.staticPlayer = obj("head", p.transform);
 		p.sqlSend = add<sqlPost>("sql").gameObject;
 		return p;
 	}

@@ -214,9 +214,13 @@ public class RaceTests : Race
 	[Fact]
 	public void OpponentsDriveJumpThrowBombsAndTakePlaces()
 	{
-		go(car, opponents[0]);
-		Engine.Run(0.1f);
 		Player rival = opponents[0];
+		human head = rival.staticPlayer.AddComponent<human>();
+		(head.rigid, head.mainObject, head.humanBody) = (true, rival.transform, obj("rivalBody").transform);
+		head.transform.localPosition = new Vector3(0, 1.5f, 0);
+		head.transform.localRotation = Quaternion.Euler(0, 0, 10);
+		go(car, rival);
+		Engine.Run(0.1f);
 		Assert.Equal(-800, rival.wheelF.motor.motorSpeed);
 		Assert.False(opponents[1].wheelF.useMotor);
 
@@ -227,14 +231,21 @@ public class RaceTests : Race
 		Assert.True(rival.GetComponent<Rigidbody2D>().velocity.y > 0);
 
 		rival.transform.position = new Vector3(car.transform.position.x - 34.05f, 0, 0);
-		Engine.Frame();
-		Assert.NotNull(GameObject.Find("bomb(Clone)"));
+		Engine.Run(0.1f);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("bomb").Count(g => g.name == "bomb(Clone)"));
 
 		rival.fw.GetComponent<Collider2D>().touching = goal;
 		Engine.Frame();
 		car.fw.GetComponent<Collider2D>().touching = goal;
 		Engine.Frame();
 		Assert.Equal("2nd Place!", place.text);
+
+		head.SendMessage("OnCollisionEnter2D", new Collision2D());
+		Assert.NotNull(GameObject.Find("carEnemy"));
+		Engine.Run(2.5f);
+		Assert.Null(GameObject.Find("carEnemy"));
+		Assert.Equal(new Vector3(0, 1.5f, 0), head.transform.localPosition);
+		Assert.Equal(Quaternion.Euler(0, 0, 10), head.transform.localRotation);
 	}
 
 	[Fact]

@@ -103,7 +103,9 @@ public class RewardTests : Scene
 		Engine.Run(1);
 		Assert.All(column, c => Assert.True(c.activeSelf));
 
-		Engine.Run(12);
+		int[] counted = new int[600];
+		for (int f = 0; f < counted.Length; f++) { Engine.Frame(); counted[f] = MainScript.globalCoins; }
+		Assert.All(Enumerable.Range(14, counted.Length - 14), f => Assert.InRange(counted[f] - counted[f - 14], 0, 2));
 		Assert.Equal(120, MainScript.globalCoins);
 		Assert.Equal("0", earned.text);
 		Assert.Equal("120", columns.GetComponent<Text>().text);

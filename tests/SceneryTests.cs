@@ -22,6 +22,7 @@ public class SceneryTests : Scene
 		schwinge arm = add<schwinge>("arm");
 		(arm.wheel, arm.setting, arm.multiplier) = (obj("armWheel"), 10, 50);
 		arm.wheel.transform.localPosition = new Vector3(0, 0.2f, 0);
+		arm.transform.localRotation = Quaternion.Euler(0, 180, 0);
 		suspensionScript strut = add<suspensionScript>("strut");
 		strut.a = arm.wheel.transform;
 		strut.transform.position = new Vector3(0, 0, 4);
@@ -54,7 +55,8 @@ public class SceneryTests : Scene
 		var swing = new List<float>();
 		for (int i = 0; i < 47; i++) { Engine.Frame(); swing.Add(rocker.transform.localEulerAngles.x); }
 		Assert.Equal(30, sign.transform.eulerAngles.y, 3);
-		Assert.Equal(20, arm.transform.localEulerAngles.z, 0);
+		Assert.Equal(180, arm.transform.localEulerAngles.y, 2);
+		Assert.Equal(20, arm.transform.localEulerAngles.z, 2);
 		Assert.Equal(new Vector3(0, 0.2f, 4), strut.transform.position);
 		Assert.Equal(90, spinner.transform.eulerAngles.z, 1);
 		Assert.InRange(swing.Min(), 20.5f, 21.5f);

@@ -175,16 +175,18 @@ public class SettingsTests : Scene
 		talk.isTalking = true;
 		talk.intro = add<Text>("intro");
 		talk.intro.text = "Hello driver!";
-		add<Button>("nextToPlayerSettings");
-		add<Button>("initGame");
+		Button next = add<Button>("nextToPlayerSettings");
+		add<Button>("initGame").interactable = next.interactable = false;
 		Engine.Frame();
 		talk.resetTextFirst();
 		Engine.Run(0.2f);
 		string typed = talk.GetComponent<Text>().text;
 		Assert.StartsWith("Hel", typed);
 		Assert.True(typed.Length < 12);
-		Engine.Run(1);
+		Assert.False(next.interactable);
+		for (int i = 0; i < 50 && !next.interactable; i++) Engine.Frame();
 		Assert.Equal("Hello driver", talk.GetComponent<Text>().text);
+		Assert.True(GameObject.Find("initGame").GetComponent<Button>().interactable);
 
 		Engine.Clear();
 		GetPlayerName ask = add<GetPlayerName>("ask");

@@ -233,9 +233,11 @@ public class ShopTests : Scene
 		Engine.Frame();
 		Assert.True(state.price.activeSelf && state.button.activeSelf);
 		Assert.False(state.bought.activeSelf);
-		Assert.True(BannerView.last.loaded && BannerView.last.shown);
+		BannerView banner = BannerView.last;
+		Assert.True(banner.loaded && banner.shown);
 
 		Engine.Clear();
+		Assert.True(banner.destroyed);
 		BannerView.last = null;
 		SecurePlayerPrefs.SetInt("nA", 1);
 		state = noAds();

@@ -95,6 +95,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in tree().ToList())
 			{
+				foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => b.awoken)) Engine.call(b, "OnDestroy");
 				g.destroyed = true;
 				Engine.objects.Remove(g);
 				Engine.coroutines.RemoveAll(co => co.owner.gameObject == g);
@@ -232,9 +233,10 @@ namespace UnityEngine
 			for (int i = (int)Math.Round(seconds / Time.deltaTime); i > 0; i--) Frame();
 		}
 
-		/// <summary>Empties the scene, as a scene change does.</summary>
+		/// <summary>Empties the scene, as a scene change does: every object is destroyed.</summary>
 		public static void Clear()
 		{
+			foreach (GameObject g in objects.ToList()) if (!g.destroyed) g.destroy();
 			objects.Clear();
 			coroutines.Clear();
 		}
@@ -245,7 +247,7 @@ namespace UnityEngine
 				if (b.enabled && !b.gameObject.destroyed && b.gameObject.activeInHierarchy) call(b, name);
 		}
 
-		static void call(MonoBehaviour b, string name)
+		internal static void call(MonoBehaviour b, string name)
 		{
 			MethodInfo m = method(b.GetType(), name);
 			if (m != null && m.GetParameters().Length == 0) invoke(m, b, null);
