@@ -90,7 +90,6 @@ void Start () {
 
 		readyForGoal = true;
 		fwpx = wheelCollF.GetComponent<Rigidbody2D>().position.x;
-		float nix2 = wheelCollR.transform.localPosition.x;
 		msp = maxSpeed * 1.5f;
 		mspo = maxSpeed;
 		if (!enemy) {
@@ -118,10 +117,10 @@ void Start () {
 						suspensionSetting = SecPlayerPrefs.SecurePlayerPrefs.GetInt ("suspensionSetting" + MainScript.actualVehicle, 1);
 						currSuit = transform.GetChild (0).GetChild (currSuitNr).gameObject;
 												humanPrefab = GameObject.Find ("human_p" + currSuitNr);
-												GameObject geht = GameObject.Find ("rigidBodyContainer");
-												for (int s = 0; s < geht.transform.childCount; s ++) {
-														GameObject geht2 = GameObject.Find ("human_p" + s);
-														geht2.SetActive (false);
+												GameObject ragdolls = GameObject.Find ("rigidBodyContainer");
+												for (int s = 0; s < ragdolls.transform.childCount; s ++) {
+														GameObject ragdoll = GameObject.Find ("human_p" + s);
+														ragdoll.SetActive (false);
 												}
 												currSuit.SetActive (true);
 						staticPlayer = currSuit.transform.GetChild (0).GetChild (1).GetChild (0).GetChild (2).GetChild (0).GetChild (0).GetChild (0).gameObject;
@@ -219,7 +218,7 @@ void Start () {
 										MainScript.setGamestateViaCode (4);
 										MainScript.readLevelGoals (Level);
 										if (place == 1) {
-												placeString.GetComponent<Text> ().text = place.ToString () + "st Place!";
+												placeString.text = place.ToString () + "st Place!";
 												placeString.transform.GetChild (1).GetComponentInChildren<Text> ().text = string.Format ("{0:00} : {1:00} : {2:000}", Mathf.Floor (minutes), seconds, fraction);
 												konfetti.enableEmission = true;
 												konfetti.Play ();
@@ -227,19 +226,17 @@ void Start () {
 
 										}
 										if (place == 2) {
-												placeString.GetComponent<Text> ().text = place.ToString () + "nd Place!";
+												placeString.text = place.ToString () + "nd Place!";
 												placeString.transform.GetChild (1).GetComponentInChildren<Text> ().text = string.Format ("{0:00} : {1:00} : {2:000}", Mathf.Floor (minutes), seconds, fraction);
 										}
 										if (place == 3) {
-												placeString.GetComponent<Text> ().text = place.ToString () + "rd Place!";
+												placeString.text = place.ToString () + "rd Place!";
 												placeString.transform.GetChild (1).GetComponentInChildren<Text> ().text = string.Format ("{0:00} : {1:00} : {2:000}", Mathf.Floor (minutes), seconds, fraction);
 										}
 										if (place == 4) {
-												placeString.GetComponent<Text> ().text = place.ToString () + "th Place!";
+												placeString.text = place.ToString () + "th Place!";
 												placeString.transform.GetChild (1).GetComponentInChildren<Text> ().text = string.Format ("{0:00} : {1:00} : {2:000}", Mathf.Floor (minutes), seconds, fraction);
 										}
-										int glCoinsInsg = MainScript.globalCoinsInsg;
-										string ssss = glCoinsInsg.ToString ();
 										//Award Goals
 										if (MainScript.goals[0] == 0) {
 												if (place == 1) {
@@ -273,23 +270,22 @@ void Start () {
 										} else {
 										SecPlayerPrefs.SecurePlayerPrefs.SetInt ("mission4",0);
 									}
-										sqlSend.SendMessage("post",(string.Format("{0:00}:{1:00}:{2:000}", Mathf.Floor(minutes), seconds, fraction)).ToString());
+										sqlSend.SendMessage("post",string.Format("{0:00}:{1:00}:{2:000}", Mathf.Floor(minutes), seconds, fraction));
 										MainScript.writeLevelGoals (Level);
 										SecPlayerPrefs.SecurePlayerPrefs.SetInt ("coinsEarned",coins);
 										// globalGoals
-										float num, num2, num3, num4, num5;
-										num = SecPlayerPrefs.SecurePlayerPrefs.GetFloat ("gTime",0.0f) + time;
-										SecPlayerPrefs.SecurePlayerPrefs.SetFloat ("gTime",num);
-										num2 = num / 3600.0f;
-										num3 = num / 60.0f % 60.0f;
-										num4 = Mathf.Floor (num % 60.0f);
-										num5 = Mathf.Floor (num * 100.0f % 100.0f);
-										SecPlayerPrefs.SecurePlayerPrefs.SetString ("globalTimeDriven",string.Format ("{0:00} : {1:00} : {2:00} : {3:000}", new object[] {
-							Mathf.Floor (num2),
-							Mathf.Floor (num3),
-							num4,
-							num5
-						}));
+										float timeDriven, drivenHours, drivenMinutes, drivenSeconds, drivenFraction;
+										timeDriven = SecPlayerPrefs.SecurePlayerPrefs.GetFloat ("gTime",0.0f) + time;
+										SecPlayerPrefs.SecurePlayerPrefs.SetFloat ("gTime",timeDriven);
+										drivenHours = timeDriven / 3600.0f;
+										drivenMinutes = timeDriven / 60.0f % 60.0f;
+										drivenSeconds = Mathf.Floor (timeDriven % 60.0f);
+										drivenFraction = Mathf.Floor (timeDriven * 100.0f % 100.0f);
+										SecPlayerPrefs.SecurePlayerPrefs.SetString ("globalTimeDriven",string.Format ("{0:00} : {1:00} : {2:00} : {3:000}",
+							Mathf.Floor (drivenHours),
+							Mathf.Floor (drivenMinutes),
+							drivenSeconds,
+							drivenFraction));
 										SecPlayerPrefs.SecurePlayerPrefs.SetInt ("globalAccidents",MainScript.globalAccidents + fails);
 										SecPlayerPrefs.SecurePlayerPrefs.SetInt ("globalAmountTracks",MainScript.globalAmountTracks + 1);
 										SecPlayerPrefs.SecurePlayerPrefs.SetInt ("globalRot360",SecPlayerPrefs.SecurePlayerPrefs.GetInt ("globalRot360", 0) + rot360);
@@ -321,11 +317,11 @@ void Start () {
 						}
 						  if (enemy) {
 								Force (-maxSpeed);
-						Vector2 posis = new Vector2 (transform.position.x, transform.position.y);
-						Vector2 posis2 = new Vector2 (humanPlayer.transform.position.x, humanPlayer.transform.position.y);
+						Vector2 ownPos = new Vector2 (transform.position.x, transform.position.y);
+						Vector2 playerPos = new Vector2 (humanPlayer.transform.position.x, humanPlayer.transform.position.y);
 
-						float forceDis = Vector2.Distance(posis, posis2);
-						if(forceDis>34.01 && forceDis<34.11)
+						float distance = Vector2.Distance(ownPos, playerPos);
+						if(distance>34.01 && distance<34.11)
 						{
 							if(transform.position.x < humanPlayer.transform.position.x
 						   && whichItem > 0) {
@@ -422,7 +418,7 @@ void Start () {
 												isausgleich = false;
 										}
 										if (WindupRotation > 339f || WindupRotation< -309f) {
-												d360.GetComponent<Text> ().text = "360 Degrees!!";
+												d360.text = "360 Degrees!!";
 												d360.GetComponent<Animator> ().SetTrigger ("drehung");
 												rot360++;
 												WindupRotation = 0f;
@@ -861,7 +857,7 @@ public IEnumerator speeding ()
 
 
 				if (!enemy) {
-			d360.GetComponent<Text> ().text = "Fail!!";
+			d360.text = "Fail!!";
 						d360.GetComponent<Animator> ().SetTrigger ("fail");
 						player.name = "carPlayer";
 				} 
