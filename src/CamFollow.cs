@@ -113,7 +113,7 @@ public class CamFollow : MonoBehaviour
     /// cam2 runs for 1.4 s and cam3 for 1.8 s. This camera then runs 1.3 s with lastscene set, so
     /// startGame is sent about 4.5 s after the coroutine starts.
     /// </summary>
-    IEnumerator camm2()
+    IEnumerator cutCameras()
     {
         // cam2 has the higher depth, so it draws over cam3 if both are enabled.
         cam2.depth = 4;
@@ -161,9 +161,9 @@ public class CamFollow : MonoBehaviour
 
     /// <summary>
     /// l1 lights at 0.4 s, l2 at 2.2 s, and l3 with full pitch at 4.4 s. The lights animate off at
-    /// 5.6 s and are hidden at 6.6 s. This runs alongside camm2, which sends startGame at 4.5 s.
+    /// 5.6 s and are hidden at 6.6 s. This runs alongside cutCameras, which sends startGame at 4.5 s.
     /// </summary>
-    IEnumerator sound()
+    IEnumerator countdown()
     {
 
         l1.SetActive(false);
@@ -207,8 +207,8 @@ public class CamFollow : MonoBehaviour
             if (!coroutinestarted)
             {
                 coroutinestarted = true;
-                StartCoroutine(sound());
-                StartCoroutine(camm2());
+                StartCoroutine(countdown());
+                StartCoroutine(cutCameras());
             }
 
             if (cam2.enabled)
@@ -221,7 +221,7 @@ public class CamFollow : MonoBehaviour
             {
                 // Orbits P2 at 33 degrees per second, so P2 must be assigned while cam3 is
                 // enabled.
-                cam3.transform.RotateAround(P2.transform.position, Vector3.up, (float)-33 * Time.deltaTime);
+                cam3.transform.RotateAround(P2.transform.position, Vector3.up, -33f * Time.deltaTime);
 
             }
 
@@ -249,7 +249,7 @@ public class CamFollow : MonoBehaviour
                     else
                     {
                         transform.position = new Vector3(Vector2.Lerp(transform.position, new Vector2(target.transform.position.x + horzizontalDiff, target.transform.position.y), smoothinessH * Time.deltaTime).x, Vector2.Lerp(transform.position, new Vector2(target.transform.position.x, target.transform.position.y + verticalDiff), smoothinessV * Time.deltaTime).y, Vector3.Lerp(transform.position, new Vector3(transform.position.x, transform.position.y, placePosZ), 2.0f * smoothinessZ * Time.deltaTime).z);
-                        transform.rotation = Quaternion.Lerp(transform.rotation, vecNormal, (float)8 * Time.deltaTime);
+                        transform.rotation = Quaternion.Lerp(transform.rotation, vecNormal, 8f * Time.deltaTime);
                     }
                 }
 
@@ -257,8 +257,8 @@ public class CamFollow : MonoBehaviour
                 {
                     // The lost player is framed 3 units ahead and 1 lower. z eases toward
                     // startposZ + 5, scaled by zspeed, and rotation turns toward vecEnd.
-                    transform.position = new Vector3(Vector2.Lerp(transform.position, new Vector2(lostPlayer.transform.position.x + (float)3, lostPlayer.transform.position.y), 1 * (float)smoothinessH * Time.deltaTime).x, Vector2.Lerp(transform.position, new Vector2(lostPlayer.transform.position.x, lostPlayer.transform.position.y + verticalDiff - 1), 1 * (float)smoothinessV * Time.deltaTime).y, Vector3.Lerp(transform.position, new Vector3(transform.position.x, transform.position.y, startposZ + 5), (float)smoothinessZ * zspeed * Time.deltaTime).z);
-                    transform.rotation = Quaternion.Lerp(transform.rotation, vecEnd.rotation, (float)2.5f * Time.deltaTime);
+                    transform.position = new Vector3(Vector2.Lerp(transform.position, new Vector2(lostPlayer.transform.position.x + 3f, lostPlayer.transform.position.y), smoothinessH * Time.deltaTime).x, Vector2.Lerp(transform.position, new Vector2(lostPlayer.transform.position.x, lostPlayer.transform.position.y + verticalDiff - 1), smoothinessV * Time.deltaTime).y, Vector3.Lerp(transform.position, new Vector3(transform.position.x, transform.position.y, startposZ + 5), smoothinessZ * zspeed * Time.deltaTime).z);
+                    transform.rotation = Quaternion.Lerp(transform.rotation, vecEnd.rotation, 2.5f * Time.deltaTime);
                 }
             }
 
@@ -268,7 +268,7 @@ public class CamFollow : MonoBehaviour
         if (gamestate == 4)
         {
             transform.position = new Vector3(Vector2.Lerp(transform.position, new Vector2(target.transform.position.x + horzizontalDiff + 1.8f, target.transform.position.x), smoothinessH * Time.deltaTime).x, Vector2.Lerp(transform.position, new Vector2(target.transform.position.y, target.transform.position.y + verticalDiff - 3f), smoothinessV * Time.deltaTime).y, Vector3.Lerp(transform.position, new Vector3(transform.position.z, transform.position.y, placePosZ + 14f), 0.7f * Time.deltaTime).z);
-            transform.rotation = Quaternion.Lerp(transform.rotation, vecEnd.rotation, (float)1.8f * Time.deltaTime);
+            transform.rotation = Quaternion.Lerp(transform.rotation, vecEnd.rotation, 1.8f * Time.deltaTime);
         }
 
     }
@@ -277,16 +277,16 @@ public class CamFollow : MonoBehaviour
     /// Expects a name and a flag. "true" follows the object found by that name; "false" returns to
     /// the own target.
     /// </summary>
-    public void lookAtMe(object[] istrue)
+    public void lookAtMe(object[] info)
     {
-        if (istrue[0] == "carPlayer")
+        if (info[0] == "carPlayer")
         {
-            if (istrue[1] == "true")
+            if (info[1] == "true")
             {
                 lookAtLostPlayer = true;
-                lostPlayer = GameObject.Find(istrue[0].ToString()).transform;
+                lostPlayer = GameObject.Find(info[0].ToString()).transform;
             }
-            if (istrue[1] == "false")
+            if (info[1] == "false")
             {
                 lookAtLostPlayer = false;
             }
