@@ -15,7 +15,7 @@ public class showCoins : MonoBehaviour {
     public bool showAllCoins;
     public bool showSpecial;
     public bool isCoroutine = true;
-    bool isLoosing;
+    bool isCounting;
     public bool specialCheckbox;
     AudioSource aud;
     public AudioClip audio;
@@ -73,7 +73,7 @@ public class showCoins : MonoBehaviour {
         //set audio for column
         if (specialCheckbox)
         {
-            // second waits aud.clip.length after each PlayOneShot(audio), so the clip must be this
+            // showGoals waits aud.clip.length after each PlayOneShot(audio), so the clip must be this
             // sound for the timing to match.
             aud.clip = audio;
         }
@@ -163,26 +163,26 @@ public class showCoins : MonoBehaviour {
             {
                 returnButton.SetActive(true);
             }
-            StopCoroutine("loosePlayer");
+            StopCoroutine("counting");
         }
 
         // count must be false so the coins wont get lost
         if (count == false)
         {
-            //second Coroutine starts
+            //showGoals Coroutine starts
             if (isCoroutine)
             {
-                // isCoroutine lets second start only once per scene. loosePlayer starts anew on
+                // isCoroutine lets showGoals start only once per scene. counting starts anew on
                 // the OnGUI call after the last one ended.
-                StartCoroutine(second());
+                StartCoroutine(showGoals());
             }
 
             isCoroutine = false;
-            // third Coroutine, one at a time
-            if (!isLoosing)
+            // counting Coroutine, one at a time
+            if (!isCounting)
             {
-                isLoosing = true;
-                StartCoroutine("loosePlayer");
+                isCounting = true;
+                StartCoroutine("counting");
             }
         }
         //save the coins and reset coinsearned when count is true
@@ -197,7 +197,7 @@ public class showCoins : MonoBehaviour {
     }
 
     //Coroutine 
-    IEnumerator second()
+    IEnumerator showGoals()
     {
         //only if this script is called in main scene the coroutine is active
         if (pos == 99)
@@ -267,7 +267,7 @@ public class showCoins : MonoBehaviour {
     /// an instance moves a coin about every 0.3 s. When a source reaches 0, a 1 s pause passes
     /// before the next stage.
     /// </summary>
-    IEnumerator loosePlayer()
+    IEnumerator counting()
     {
         //first pos to loose coins
 
@@ -352,11 +352,11 @@ public class showCoins : MonoBehaviour {
                 pos = 88;
 
             }
-            isLoosing = false;
+            isCounting = false;
             yield break;
         }
         yield return new WaitForSeconds(0.3f);
-        isLoosing = false;
+        isCounting = false;
 
     }
 
