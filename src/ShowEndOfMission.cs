@@ -25,13 +25,13 @@ public class showEndofMission : MonoBehaviour {
     bool newLevel;
     float timelength;
     int pos;
-    int z = 1;
+    int goalStep = 1;
     // Use this for initialization
     void Start () {
 		SecurePlayerPrefs.SetInt ("globalCoinsInsg", SecurePlayerPrefs.GetInt ("globalCoinsInsg", 0) + MainScript.coinsEarned + MainScript.mission1 + MainScript.mission2 + MainScript.mission3 +MainScript.mission4);
 		SecurePlayerPrefs.Save ();
 		newLevel = false;
-        aud = gameObject.gameObject.GetComponent<AudioSource>();
+        aud = gameObject.GetComponent<AudioSource>();
         aud.clip = audio;
         publicCoins = MainScript.globalCoins;
 		proceed.gameObject.SetActive(false);
@@ -63,7 +63,7 @@ public class showEndofMission : MonoBehaviour {
 		m4.text = MainScript.mission4.ToString();
         coinsText.text = MainScript.globalCoins.ToString();
         StartCoroutine("showGoals");
-        if (z == 6)
+        if (goalStep == 6)
         {
             StopCoroutine("showGoals");
             StartCoroutine("counting");
@@ -77,7 +77,7 @@ public class showEndofMission : MonoBehaviour {
     IEnumerator showGoals()
     {
         yield return new WaitForSeconds(1);
-        if (z == 1)
+        if (goalStep == 1)
         {
             timelength = 0f;
             if (MainScript.goals[0] != 0 || MainScript.mission1 != 0)
@@ -88,16 +88,16 @@ public class showEndofMission : MonoBehaviour {
 					m1.gameObject.SetActive (true);
 				}
                 aud.Play();
-                z = 2;
+                goalStep = 2;
             }
             else
             {
-                z = 2;
+                goalStep = 2;
             }
 
         }
         yield return new WaitForSeconds(timelength);
-        if (z == 2)
+        if (goalStep == 2)
         {
             timelength = 0f;
             if (MainScript.goals[1] != 0 || MainScript.mission2 != 0)
@@ -108,15 +108,15 @@ public class showEndofMission : MonoBehaviour {
 				}
 				i2.gameObject.SetActive(true);
                 aud.Play();
-                z = 3;
+                goalStep = 3;
             }
             else
             {
-                z = 3;
+                goalStep = 3;
             }
         }
         yield return new WaitForSeconds(timelength);
-        if (z == 3)
+        if (goalStep == 3)
         {
             timelength = 0f;
             if (MainScript.goals[2] != 0 || MainScript.mission3 != 0)
@@ -127,16 +127,16 @@ public class showEndofMission : MonoBehaviour {
 					m3.gameObject.SetActive (true);
 				}
                 aud.Play();
-                z = 4;
+                goalStep = 4;
             }
             else
             {
-                z = 4;
+                goalStep = 4;
             }
            
         }
         yield return new WaitForSeconds(timelength);
-        if (z == 4)
+        if (goalStep == 4)
         {
             timelength = 0f;
             if (MainScript.goals[3] != 0 || MainScript.mission4 != 0)
@@ -147,16 +147,16 @@ public class showEndofMission : MonoBehaviour {
 					m4.gameObject.SetActive (true);
 				}
                 aud.Play();
-                z = 5;
+                goalStep = 5;
             }
             else
             {
-                z = 5;
+                goalStep = 5;
             }
             
         }
         yield return new WaitForSeconds(timelength);
-        if(z==5)
+        if(goalStep==5)
         {
             timelength = 0f;
             if(MainScript.coinsEarned>0)
@@ -164,11 +164,11 @@ public class showEndofMission : MonoBehaviour {
                 timelength = 0.35f;
                 m0.gameObject.SetActive(true);
                 aud.Play();
-                z =6;
+                goalStep =6;
             }
             else
             {
-                z = 6;
+                goalStep = 6;
             }
         }
         
