@@ -32,11 +32,11 @@ public class dynamite : MonoBehaviour
         }
         else
         {
-            StartCoroutine(speeding());
+            StartCoroutine(explode());
         }
     }
 
-    public IEnumerator speeding()
+    public IEnumerator explode()
     {
         gameObject.GetComponents<CircleCollider2D>()[1].enabled = false;
         gameObject.GetComponents<CircleCollider2D>()[1].radius = 0f;

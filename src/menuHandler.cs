@@ -36,7 +36,7 @@ public class menuHandler : MonoBehaviour
     /// Applies the new state 0.2 s after the request. If several requests land in that window, each
     /// applies in turn and the last one decides the screen.
     /// </summary>
-    IEnumerator wait2(int gs)
+    IEnumerator applyGamestate(int gs)
     {
         yield return new WaitForSeconds(0.2f);
         gamestate = gs;
@@ -45,7 +45,7 @@ public class menuHandler : MonoBehaviour
     // function to set gamestate from other scripts
     public void setGamestate(int gs)
     {
-        StartCoroutine(wait2(gs));
+        StartCoroutine(applyGamestate(gs));
     }
 
     // function to chek gamestate and act according to gamestate variable
