@@ -2,24 +2,24 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 public class toggleBloom : MonoBehaviour {
-    Toggle qu;
+    Toggle toggl;
     public Camera mc;
-    BloomOptimized anti;
+    BloomOptimized bloom;
     // Use this for initialization
     void Start()
     {
-        qu = transform.GetComponent<Toggle>();
-        anti = mc.GetComponent<BloomOptimized>();
+        toggl = transform.GetComponent<Toggle>();
+        bloom = mc.GetComponent<BloomOptimized>();
         if (PlayerPrefs.GetInt("bloom", 0) == 1)
         {
-            qu.isOn = true;
+            toggl.isOn = true;
 
         }
         if (PlayerPrefs.GetInt("bloom", 0) == 0)
         {
-            qu.isOn = false;
+            toggl.isOn = false;
         }
-        if (qu.isOn)
+        if (toggl.isOn)
         {
             mc.GetComponent<BloomOptimized>().enabled = true;
         }
@@ -27,7 +27,7 @@ public class toggleBloom : MonoBehaviour {
         {
             mc.GetComponent<BloomOptimized>().enabled = false;
         }
-        qu.onValueChanged.AddListener(delegate
+        toggl.onValueChanged.AddListener(delegate
         {
             update();
         });
@@ -35,7 +35,7 @@ public class toggleBloom : MonoBehaviour {
 
     public void update()
     {
-        if (qu.isOn)
+        if (toggl.isOn)
         {
             mc.GetComponent<BloomOptimized>().enabled = true;
             PlayerPrefs.SetInt("bloom", 1);
