@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// neither shows the saved name.
 /// </summary>
 public class GetPlayerName : MonoBehaviour {
-	string stringToEdit, name = string.Empty;
+	string stringToEdit, shownText = string.Empty;
 	public bool isTalking;
 	bool  running;
 	public AnimationCurve motionCurveFastSlow = AnimationCurve.Linear (0f, 0f, 1f, 1f);
@@ -25,7 +25,7 @@ public class GetPlayerName : MonoBehaviour {
 		if (isShowingName) {
 			// Integer Random.Range excludes its upper bound: index 1..21 of the 22 names and
 			// suffix 1..98, e.g. "Frog_42".
-			randomName = randomNames.Split (',') [ Mathf.RoundToInt (Random.Range (1, randomNames.Split(',').Length) )]+"_"+Random.Range(1,99).ToString();
+			randomName = randomNames.Split (',') [ Random.Range (1, randomNames.Split(',').Length)]+"_"+Random.Range(1,99).ToString();
 			GameObject.Find("nameInput").GetComponent<InputField>().characterLimit= 10;
 
 		}
@@ -35,13 +35,13 @@ public class GetPlayerName : MonoBehaviour {
 			transform.GetComponent<Text>().text = string.Empty;
 		}
 		if (!isTalking && !isShowingName) {
-			name = PlayerPrefs.GetString("playerName",string.Empty);
+			shownText = PlayerPrefs.GetString("playerName",string.Empty);
 		}
 	}
 			
 	void Update () {
-		// Rewritten every frame so the label mirrors name as speak grows it.
-		transform.GetComponent<Text> ().text = name;
+		// Rewritten every frame so the label mirrors shownText as speak grows it.
+		transform.GetComponent<Text> ().text = shownText;
 		if (isTalking || isShowingName) {
 			// saveName and the reset methods raise running; speak clears it as it starts.
 			if(running)
@@ -49,7 +49,7 @@ public class GetPlayerName : MonoBehaviour {
 		}
 		if (!isTalking && !isShowingName ) {
 				
-			name = PlayerPrefs.GetString("playerName",string.Empty);
+			shownText = PlayerPrefs.GetString("playerName",string.Empty);
 		}
 
 		if (isShowingName) {
@@ -80,7 +80,7 @@ public class GetPlayerName : MonoBehaviour {
 		// last character never shows.
 		running = false;
 		for (int i = 0; i < stringToEdit.Length; i++) {
-			name = stringToEdit.Substring (0, i);
+			shownText = stringToEdit.Substring (0, i);
 			if( i == stringToEdit.Length-1){
 				showButtons = true;
 			}
@@ -93,12 +93,12 @@ public class GetPlayerName : MonoBehaviour {
 		showButtons = false;
 		running = true;
 		// A fresh nickname each save; saveNameRandom stores the one last offered.
-		randomName = randomNames.Split (',') [ Mathf.RoundToInt (Random.Range (1, randomNames.Split(',').Length) )]+"_"+Random.Range(1,99).ToString();
-		name = GameObject.Find ("Pname").GetComponent<Text> ().text;
+		randomName = randomNames.Split (',') [ Random.Range (1, randomNames.Split(',').Length)]+"_"+Random.Range(1,99).ToString();
+		shownText = GameObject.Find ("Pname").GetComponent<Text> ().text;
 		// Saved before the empty check, so an empty entry stores an empty name.
-		PlayerPrefs.SetString ("playerName", name);
+		PlayerPrefs.SetString ("playerName", shownText);
 		PlayerPrefs.Save ();
-		if (name == string.Empty) {
+		if (shownText == string.Empty) {
 			// 0 is English, 1 German; other values keep the previous text.
 			if (PlayerPrefs.GetInt ("language", 0) == 0) {
 			stringToEdit = "I see you didn't type any\nname. Do you want to\nre-enter your name ? " +
@@ -113,12 +113,12 @@ public class GetPlayerName : MonoBehaviour {
 			}
 		} else {
 			if (PlayerPrefs.GetInt ("language", 0) == 0) {
-			stringToEdit = "Ah your name is " + name + ".\nSounds like an interesting" +
+			stringToEdit = "Ah your name is " + shownText + ".\nSounds like an interesting" +
 					"\nname." +
 					"\n\nOk, now simply klick\non next button to proceed! ";
 			}
 			if (PlayerPrefs.GetInt ("language", 0) == 1) {
-				stringToEdit = "So dein Name ist " + name + ".\nHört sich interessant an." +
+				stringToEdit = "So dein Name ist " + shownText + ".\nHört sich interessant an." +
 					"\n\nOk, nun klicke " +
 						"\nauf weiter um fortzusetzen! ";
 			}
@@ -133,12 +133,12 @@ public class GetPlayerName : MonoBehaviour {
 		if (isTalking) {
 						stringToEdit = intro.text;
 				}
-		name = string.Empty;
+		shownText = string.Empty;
 		running = true;
 	}
 	public void resetText(){
 		showButtons = false;
-		name = string.Empty;
+		shownText = string.Empty;
 		GameObject.Find("buttonLayer1").transform.GetChild(0).GetComponentInChildren<Button>().interactable = false;
 		GameObject.Find("buttonLayer1").transform.GetChild(1).GetComponentInChildren<Button>().interactable = false;
 		GameObject.Find("buttonLayer2").transform.GetChild(0).GetComponentInChildren<Button>().interactable = false;
