@@ -29,8 +29,8 @@ public class sqlPost : MonoBehaviour {
 		}
 	}
 
-	public void post(string scoree){
-		StartCoroutine(CompareScore(level,scoree));
+	public void post(string score){
+		StartCoroutine(CompareScore(level,score));
 	}
 	IEnumerator PostScores(string name, string score, int level) {
 		// This connects to a server side php script that will add the name and score.
@@ -64,10 +64,10 @@ public class sqlPost : MonoBehaviour {
 			returnText.text = "NO CONNECTION";
 		}
 		else if (hs_get.text.Length < 140 && hs_get.text!=string.Empty) {
-			string[] texti = hs_get.text.Split ('\n');
+			string[] lines = hs_get.text.Split ('\n');
 			string final = string.Empty;
-			for (int i = 0; i < texti.Length; i++) {
-				string first = texti [i].Split ('\t') [0];
+			for (int i = 0; i < lines.Length; i++) {
+				string first = lines [i].Split ('\t') [0];
 				for (int j = 0; j < 10; j++) {
 					if (j < first.Length) {
 						final += first [j];
@@ -76,8 +76,8 @@ public class sqlPost : MonoBehaviour {
 						final += "  ";
 					}
 				}
-				if (i < texti.Length - 1) {
-					final += "\t" + texti [i].Split ('\t') [1] + "\n";
+				if (i < lines.Length - 1) {
+					final += "\t" + lines [i].Split ('\t') [1] + "\n";
 				}
 		}
 			returnText.text = final;
@@ -85,7 +85,7 @@ public class sqlPost : MonoBehaviour {
 			returnText.text = "NO ENTRY";
 		}
 	}
-	IEnumerator CompareScore(int level, string scoree) {
+	IEnumerator CompareScore(int level, string score) {
 		string post_url = highscoreURL + "&level="+ level.ToString();
 		WWW hs_get = new WWW(post_url);
 		yield return hs_get;
@@ -95,25 +95,25 @@ public class sqlPost : MonoBehaviour {
 		}
 
 		else if (hs_get.text.Length<140 && hs_get.text!=string.Empty) {
-			string[] retty = hs_get.text.Split ('\n');
-			string rettext = retty [retty.Length - 2].Split ('\t') [1];
-			if (int.Parse (trim (rettext)) > int.Parse (trim (scoree))) {
-				if (retty.Length > 3) {
-					StartCoroutine (PostScores (user, scoree, level));
+			string[] lines = hs_get.text.Split ('\n');
+			string lastTime = lines [lines.Length - 2].Split ('\t') [1];
+			if (int.Parse (stripColons (lastTime)) > int.Parse (stripColons (score))) {
+				if (lines.Length > 3) {
+					StartCoroutine (PostScores (user, score, level));
 				}
 			}
-			if (retty.Length <= 3) {
-				StartCoroutine (PostScores (user, scoree, level));
+			if (lines.Length <= 3) {
+				StartCoroutine (PostScores (user, score, level));
 			}
 			}
 		else if (hs_get.text == string.Empty) {
-		StartCoroutine (PostScores (user, scoree, level));
+		StartCoroutine (PostScores (user, score, level));
 		}
 
 
 			}
 
-	public string trim(string str){
+	public string stripColons(string str){
 		string s = string.Empty;
 		string[] strS = str.Split (':');
 		for (int i = 0; i < strS.Length; i++) {
