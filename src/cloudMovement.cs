@@ -27,7 +27,7 @@ public class cloudMovement : MonoBehaviour {
 		// it is (scaleX−0.4, scaleY−0.8).
 		transform.localScale = new Vector2(scaleX+(0.4f*Mathf.Sin(transform.localPosition.x)), scaleY + (0.8f*Mathf.Sin(transform.localPosition.x)));
 		// Moves speed units per frame in local space, so the drift rate follows frame rate.
-		transform.Translate (new Vector3(1*speed, 0,0));
+		transform.Translate (new Vector3(speed, 0,0));
 		if (transform.position.x > endpoint.transform.position.x) {
 			// Wraps to the start marker's x but keeps the original y and z.
 			transform.position = new Vector3(startpoint.transform.position.x, startposY, startposZ);

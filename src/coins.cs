@@ -7,10 +7,8 @@ public class coins : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		int number = MainScript.globalCoins;
-
 		// Set once in Start, so later coin changes show only when the object starts again.
-		GetComponent<Text>().text = string.Empty + number;
+		GetComponent<Text>().text = string.Empty + MainScript.globalCoins;
 		
 	}
 	

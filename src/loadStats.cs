@@ -52,7 +52,7 @@ public class loadStats : MonoBehaviour {
 		} else {
 
 			t1.text = MainScript.globalAccidents.ToString ();
-			t2.text = MainScript.globalTimeDriven.ToString();  // Time
+			t2.text = MainScript.globalTimeDriven;  // Time
 			t3.text = MainScript.globalAmountTracks.ToString  ();
 			t4.text = MainScript.globalRot360.ToString();
 			t5.text = MainScript.globalAmoutHighscore.ToString  ();
