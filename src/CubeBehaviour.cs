@@ -18,8 +18,8 @@ public class CubeBehaviour : MonoBehaviour
 
     public Rigidbody2D rb2D;
 
-    float lx;
-    float ly;
+    float grabX;
+    float grabY;
 
     bool mousedrag;
 
@@ -71,8 +71,8 @@ public class CubeBehaviour : MonoBehaviour
         oldpos = transform.localPosition;
         // The grab offset keeps the block from jumping to the cursor. camPos2MousePos comes from
         // the last Update.
-        lx = oldpos.x - camPos2MousePos.x;
-        ly = oldpos.y - camPos2MousePos.y;
+        grabX = oldpos.x - camPos2MousePos.x;
+        grabY = oldpos.y - camPos2MousePos.y;
         mousedrag = true;
         rb2D.isKinematic = false;
     }
@@ -85,7 +85,7 @@ public class CubeBehaviour : MonoBehaviour
             oldpos = transform.localPosition;
             // Rounding snaps to whole units. oldpos holds the previous position, which is restored
             // on release.
-            rb2D.MovePosition(new Vector2(Mathf.Round(camPos2MousePos.x + lx), Mathf.Round(camPos2MousePos.y + ly)));
+            rb2D.MovePosition(new Vector2(Mathf.Round(camPos2MousePos.x + grabX), Mathf.Round(camPos2MousePos.y + grabY)));
         }
     }
 

@@ -8,8 +8,8 @@ public class showBombs : MonoBehaviour {
     public bool isFreeSlots;
     public bool isIngame;
 
-    string ss = string.Empty;
-    string bs = string.Empty;
+    string slotSuffix = string.Empty;
+    string bombSuffix = string.Empty;
     // Use this for initialization
     void Start()
     {  
@@ -24,9 +24,9 @@ public class showBombs : MonoBehaviour {
                 // The plural s is added only above one slot.
                 if (MainScript.bagsize > 1)
                 {
-                    ss = "s";
+                    slotSuffix = "s";
                 }
-                bombAmount.text = MainScript.bagsize + " Slot" + ss;
+                bombAmount.text = MainScript.bagsize + " Slot" + slotSuffix;
             }
 
         if (isFreeSlots)
@@ -50,12 +50,12 @@ public class showBombs : MonoBehaviour {
             {
                if (MainScript.globalBombsAmount == 1)
                {
-                     bs = string.Empty;
+                     bombSuffix = string.Empty;
                } else
                {
-                     bs = "s";
+                     bombSuffix = "s";
                }
-                    bombAmount.text = MainScript.globalBombsAmount + " Bomb" + bs;
+                    bombAmount.text = MainScript.globalBombsAmount + " Bomb" + bombSuffix;
             }
             // german
             if (MainScript.language == 1)
@@ -64,13 +64,13 @@ public class showBombs : MonoBehaviour {
                 // count except one, so 0 gives "0 Bombs".
                 if (MainScript.globalBombsAmount == 1)
                 {
-                    bs = "e";
+                    bombSuffix = "e";
                 }
                 else
                 {
-                    bs = "en";
+                    bombSuffix = "en";
                 }
-                    bombAmount.text = MainScript.globalBombsAmount + " Bomb" + bs;
+                    bombAmount.text = MainScript.globalBombsAmount + " Bomb" + bombSuffix;
 
             }
         }
