@@ -161,7 +161,8 @@ public class CamFollow : MonoBehaviour
 
     /// <summary>
     /// l1 lights at 0.4 s, l2 at 2.2 s, and l3 with full pitch at 4.4 s. The lights animate off at
-    /// 5.6 s and are hidden at 6.6 s. This runs alongside cutCameras, which sends startGame at 4.5 s.
+    /// 5.6 s and are hidden at 6.6 s. This runs alongside cutCameras, which sends startGame at
+    /// 4.5 s.
     /// </summary>
     IEnumerator countdown()
     {

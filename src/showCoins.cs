@@ -73,8 +73,8 @@ public class showCoins : MonoBehaviour {
         //set audio for column
         if (specialCheckbox)
         {
-            // showGoals waits aud.clip.length after each PlayOneShot(audio), so the clip must be this
-            // sound for the timing to match.
+            // showGoals waits aud.clip.length after each PlayOneShot(audio), so the clip must be
+            // this sound for the timing to match.
             aud.clip = audio;
         }
         
