@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.ImageEffects;
 
 /// <summary>A race's objects, laid out the way Player, CamFollow and the scripts beside them look them up.</summary>
 public class Race : Scene
@@ -88,9 +87,8 @@ public class Race : Scene
 		car.gameObject.AddComponent<SpringJoint2D>();
 		opponents = new[] { vehicle("P1", true, -5), vehicle("P2", true, -10), vehicle("P3", true, -15) };
 
-		Camera camera(string name) { Camera c = add<Camera>(name); c.gameObject.AddComponent<Antialiasing>(); c.gameObject.AddComponent<BloomOptimized>(); return c; }
-		follow = camera("driving_cam").gameObject.AddComponent<CamFollow>();
-		(follow.cam2, follow.cam3, follow.target, follow.vecEnd) = (camera("cam2"), camera("cam3"), car.gameObject, obj("camEnd").transform);
+		follow = camera("driving_cam", true).gameObject.AddComponent<CamFollow>();
+		(follow.cam2, follow.cam3, follow.target, follow.vecEnd) = (camera("cam2", true), camera("cam3", true), car.gameObject, obj("camEnd").transform);
 		(follow.P1, follow.P2, follow.P3) = (opponents[0].gameObject, opponents[1].gameObject, opponents[2].gameObject);
 		(follow.startgoal, follow.allLights) = (add<AudioSource>("startSound"), obj("lights"));
 		follow.allLights.AddComponent<Animator>();

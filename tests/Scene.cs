@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +24,15 @@ public abstract class Scene
 	}
 
 	protected static T add<T>(string name, Transform parent = null) where T : Component, new() => obj(name, parent).AddComponent<T>();
+
+	/// <summary>A camera with the Antialiasing and BloomOptimized effects, enabled or not.</summary>
+	protected static Camera camera(string name, bool effectsOn)
+	{
+		Camera c = add<Camera>(name);
+		c.gameObject.AddComponent<Antialiasing>().enabled = effectsOn;
+		c.gameObject.AddComponent<BloomOptimized>().enabled = effectsOn;
+		return c;
+	}
 
 	/// <summary>The scene's "mainObject" with MainScript and menuHandler, loaded at the next frame.</summary>
 	protected static MainScript main()

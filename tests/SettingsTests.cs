@@ -8,15 +8,6 @@ using Xunit;
 
 public class SettingsTests : Scene
 {
-	/// <summary>A camera whose effects start enabled or not, opposite to the state that a test then checks.</summary>
-	static Camera camera(string name, bool effectsOn)
-	{
-		Camera c = add<Camera>(name);
-		c.gameObject.AddComponent<Antialiasing>().enabled = effectsOn;
-		c.gameObject.AddComponent<BloomOptimized>().enabled = effectsOn;
-		return c;
-	}
-
 	/// <summary>The race's driving camera with its two cut cameras, as CamFollow finds them.</summary>
 	static Camera[] raceCameras(bool effectsOn)
 	{
