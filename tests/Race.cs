@@ -30,14 +30,12 @@ public class Race : Scene
 		return root;
 	}
 
-	static T with<T>(GameObject g) where T : Component, new() { g.AddComponent<T>(); return g.GetComponent<T>(); }
-
 	Player vehicle(string name, bool enemy, float x)
 	{
 		Player p = add<Player>(name);
 		p.transform.position = new Vector3(x, 0, 0);
 		p.gameObject.AddComponent<Rigidbody2D>().mass = 100;
-		(p.wheelF, p.wheelR) = (with<WheelJoint2D>(p.gameObject), p.gameObject.AddComponent<WheelJoint2D>());
+		(p.wheelF, p.wheelR) = (p.gameObject.AddComponent<WheelJoint2D>(), p.gameObject.AddComponent<WheelJoint2D>());
 		obj("suits", p.transform);
 		Transform front = obj("front", p.transform).transform, back = obj("back", p.transform).transform;
 		foreach (Transform w in new[] { front, back }) { w.gameObject.AddComponent<Rigidbody2D>(); w.gameObject.AddComponent<Collider2D>().touching = ground; }
