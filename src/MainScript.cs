@@ -44,8 +44,7 @@ public class MainScript : MonoBehaviour {
 		language = PlayerPrefs.GetInt ("language", 0);
 		actualSuit = SecurePlayerPrefs.GetInt ("actualSuit", 0);
 		actualVehicle = SecurePlayerPrefs.GetInt ("actualVehicle", 0);
-		globalCoins = SecurePlayerPrefs.GetInt ("coins", 0);
-		storedCoins = globalCoins;
+		globalCoins = storedCoins = SecurePlayerPrefs.GetInt ("coins", 0);
 		coinsEarned = storedEarned = SecurePlayerPrefs.GetInt ("coinsEarned", 0);
 		mission1 = stored1 = SecurePlayerPrefs.GetInt ("mission1", 0);
 		mission2 = stored2 = SecurePlayerPrefs.GetInt ("mission2", 0);
